@@ -117,7 +117,7 @@ namespace LiveUpload.YouTube {
         case "BadAuthentication": return Properties.Resources.BadAuthenticationError;
         // Must match the code the service sends exactly; an unmatched code falls through to
         // UnknownError.
-        case "NotVerifed": return Properties.Resources.NotVerifiedError;
+        case "NotVerified": return Properties.Resources.NotVerifiedError;
         case "TermsNotAgreed": return Properties.Resources.TermsNotAgreedError;
         case "CaptchaRequired": return Properties.Resources.CaptchaRequiredError;
         case "AccountDeleted": return Properties.Resources.AccountDeletedError;
