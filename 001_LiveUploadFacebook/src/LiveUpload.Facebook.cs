@@ -560,7 +560,7 @@ namespace LiveUpload.Facebook
 				int index = facebookFriends.FindIndex(friend => this.facebookFriendsComboBox.Text == friend.Name);
 				if (index >= 0)
 				{
-					selectedFriend = this.facebookFriendsComboBox.Items[index] as Friend;
+					selectedFriend = this.facebookFriends[index];
 				}
 			}
 
