@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Net;
 using System.Xml;
 using System.Globalization;
@@ -17,10 +18,11 @@ namespace LiveUpload.Facebook {
     /// </summary>
     public static class FacebookService {
         /// <summary>
-        /// Facebook's API server url.
+        /// Facebook's API server url; the appSettings values FacebookRestUrl and
+        /// FacebookVideoRestUrl point them elsewhere.
         /// </summary>
-        private const string FACEBOOK_REST_URL = "https://api.facebook.com/restserver.php";
-        private const string FACEBOOK_VIDEO_REST_URL = "https://api-video.facebook.com/restserver.php";
+        private static readonly string FACEBOOK_REST_URL = Setting("FacebookRestUrl", "https://api.facebook.com/restserver.php");
+        private static readonly string FACEBOOK_VIDEO_REST_URL = Setting("FacebookVideoRestUrl", "https://api-video.facebook.com/restserver.php");
         /// <summary>
         /// Current version of Facebook's API to use.
         /// </summary>
@@ -54,6 +56,16 @@ namespace LiveUpload.Facebook {
         }
 
 #region Private Methods
+        /// <summary>
+        /// The appSettings value of that name, else the default. The configuration file is opened
+        /// each time because on Mono the first use of HttpUtility replaces
+        /// ConfigurationManager.AppSettings with an empty web one.
+        /// </summary>
+        private static string Setting(string name, string defaultValue) {
+            KeyValueConfigurationElement setting = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).AppSettings.Settings[name];
+            return setting == null ? defaultValue : setting.Value;
+        }
+
         /// <summary>
         /// Waits for the Facebook server to receive all data and return a response.
         /// </summary>

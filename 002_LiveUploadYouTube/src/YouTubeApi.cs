@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.IO;
 using System.Net;
 using System.Text;
@@ -22,6 +23,16 @@ namespace LiveUpload.YouTube {
       this.clientId = clientId;
     }
 
+    /// <summary>
+    /// The appSettings value of that name, else the default. The configuration file is opened
+    /// each time because on Mono the first use of HttpUtility replaces
+    /// ConfigurationManager.AppSettings with an empty web one.
+    /// </summary>
+    private static string Setting(string name, string defaultValue) {
+      KeyValueConfigurationElement setting = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).AppSettings.Settings[name];
+      return setting == null ? defaultValue : setting.Value;
+    }
+
     public string DeveloperKey {
       get { return developerKey; }
     }
@@ -38,7 +49,7 @@ namespace LiveUpload.YouTube {
       if (username == null) { throw new ArgumentNullException("username"); }
       if (password == null) { throw new ArgumentNullException("password"); }
 
-      string requestUri = "https://www.google.com/youtube/accounts/ClientLogin";
+      string requestUri = Setting("YouTubeClientLoginUrl", "https://www.google.com/youtube/accounts/ClientLogin");
       string requestContent = string.Format(
           "Email={0}&Passwd={1}&service=youtube&source={2}",
           HttpUtility.UrlEncode(username),
@@ -135,7 +146,7 @@ namespace LiveUpload.YouTube {
     internal static bool UserTokenIsValid(Account user) {
       if (user == null) { throw new ArgumentNullException("user"); }
 
-      string requestUri = "http://gdata.youtube.com/feeds/api/users/default";
+      string requestUri = Setting("YouTubeUserUrl", "http://gdata.youtube.com/feeds/api/users/default");
       HttpWebResponse webResponse = null;
 
       try {
@@ -159,7 +170,7 @@ namespace LiveUpload.YouTube {
     internal static List<Category> GetCategories() {
       // Grab the category list from YouTube
       string uri = string.Format(
-          "http://gdata.youtube.com/schemas/2007/categories.cat?hl={0}",
+          Setting("YouTubeCategoriesUrl", "http://gdata.youtube.com/schemas/2007/categories.cat?hl={0}"),
           Properties.Resources.CategoryLocalizationParameter);
       XmlDocument xml = new XmlDocument();
       // With no resolver, no external DTDs or entities are fetched while the feed is parsed.
@@ -264,7 +275,7 @@ namespace LiveUpload.YouTube {
       if (item == null) { throw new ArgumentNullException("item"); }
       
       // Build up the context data to hold all relevant information through the upload operation
-      string requestUri = "http://uploads.gdata.youtube.com/feeds/api/users/default/uploads";
+      string requestUri = Setting("YouTubeUploadsUrl", "http://uploads.gdata.youtube.com/feeds/api/users/default/uploads");
       // A GUID serves as the MIME boundary, making it unlikely to appear inside the metadata or
       // the video bytes.
       string contentBoundary = Guid.NewGuid().ToString();
