@@ -2,6 +2,7 @@
 // reads a session file and a persist file, calls the plug-in's members in the host's order and
 // saves the documents back.
 using System;
+using System.ComponentModel;
 using System.IO;
 using System.Reflection;
 using System.Threading;
@@ -96,7 +97,15 @@ namespace PublishHost
             }
             if (plugin.HasPublishResults(sessionXml))
             {
-                plugin.LaunchPublishResults(sessionXml);
+                try
+                {
+                    plugin.LaunchPublishResults(sessionXml);
+                }
+                catch (Win32Exception ex)
+                {
+                    // Mono opens an address only when a program of that name can be started.
+                    Console.WriteLine("The results could not be opened: {0}", ex.Message);
+                }
             }
             return 0;
         }

@@ -388,7 +388,11 @@ namespace LiveServices
 
         private XmlElement CreateAlbum(string uid, Dictionary<string, string> parameters)
         {
-            string aid = uid + "_" + (++this.counter).ToString(CultureInfo.InvariantCulture);
+            string aid;
+            do
+            {
+                aid = uid + "_" + (++this.counter).ToString(CultureInfo.InvariantCulture);
+            } while (this.albums.ContainsKey(aid));
             XmlElement album = this.store.CreateElement("photos_createAlbum_response");
             AddField(album, "aid", aid);
             AddField(album, "cover_pid", "0");
@@ -641,7 +645,11 @@ namespace LiveServices
             }
             else if (id == "watch" && videoId != null && this.youTubeVideos.TryGetValue(videoId, out file))
             {
-                html.AppendFormat("<h1>{0}</h1><p>{1}</p><p>{2} bytes</p>", HttpUtility.HtmlEncode(file.Element.InnerText), HttpUtility.HtmlEncode(file.Element.InnerXml), file.Bytes.Length);
+                foreach (XmlNode field in file.Element.SelectNodes("//*[local-name()!='entry' and local-name()!='group']"))
+                {
+                    html.AppendFormat("<p>{0}: {1}</p>", field.LocalName, HttpUtility.HtmlEncode(field.InnerText));
+                }
+                html.AppendFormat("<p>{0} bytes</p>", file.Bytes.Length);
             }
             else
             {
