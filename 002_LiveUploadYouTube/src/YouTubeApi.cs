@@ -24,8 +24,8 @@ namespace LiveUpload.YouTube {
     }
 
     /// <summary>
-    /// The appSettings value of that name, else the default. The configuration file is opened
-    /// each time because on Mono the first use of HttpUtility replaces
+    /// The appSettings value of that name, else the default. It is read from the program's
+    /// configuration file itself, because on Mono the first use of HttpUtility replaces
     /// ConfigurationManager.AppSettings with an empty web one.
     /// </summary>
     private static string Setting(string name, string defaultValue) {
