@@ -435,11 +435,12 @@ namespace LiveUpload.Facebook
             try
             {
                 // the user may have granted a missing permission since the account was loaded
-                if (this.MissingPermissionUrl() != null)
+                string permissionUrl = this.MissingPermissionUrl();
+                if (permissionUrl != null)
                 {
                     this.account = FacebookService.GetUserInfo(this.account.Session);
+                    permissionUrl = this.MissingPermissionUrl();
                 }
-                string permissionUrl = this.MissingPermissionUrl();
                 if (permissionUrl != null)
                 {
                     FacebookPublishPlugin.OpenDefaultBrowser(permissionUrl);

@@ -460,9 +460,12 @@ namespace LiveServices
                 {
                     fields[field.Groups[1].Value] = field.Groups[2].Value;
                 }
-                string who = fields.ContainsKey("tag_uid")
-                    ? Field(this.User(fields["tag_uid"]), "first_name") + " " + Field(this.User(fields["tag_uid"]), "last_name") + " (" + fields["tag_uid"] + ")"
-                    : Get(fields, "tag_text");
+                string who = Get(fields, "tag_text");
+                if (fields.ContainsKey("tag_uid"))
+                {
+                    XmlElement user = this.User(fields["tag_uid"]);
+                    who = Field(user, "first_name") + " " + Field(user, "last_name") + " (" + fields["tag_uid"] + ")";
+                }
                 photo.Tags.Add(string.Format("{0} at {1}, {2}", who, Get(fields, "x"), Get(fields, "y")));
             }
         }
