@@ -69,6 +69,8 @@ namespace LiveUpload.Tests
             }
             List<string> opened = File.Exists(OpenedFile) ? new List<string>(File.ReadAllLines(OpenedFile)) : new List<string>();
             File.Delete(OpenedFile);
+            // the programs run side by side, so they record in any order
+            opened.Sort(StringComparer.Ordinal);
             return opened;
         }
 
