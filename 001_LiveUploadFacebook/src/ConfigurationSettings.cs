@@ -466,14 +466,16 @@ namespace LiveUpload.Facebook
 
                 this.sessionData.User = this.account;
                 this.sessionData.FriendList = this.account.FriendList;
-                this.sessionData.AccountLinks = this.accountLinkPanels.ConvertAll(delegate(FacebookAccountLinkPanel panel) { return panel.AccountLink; });
+                // the session gets only the links that name a friend; the persistent data keeps all, declined too
+                List<AccountLink> accountLinks = this.accountLinkPanels.ConvertAll(delegate(FacebookAccountLinkPanel panel) { return panel.AccountLink; });
+                this.sessionData.AccountLinks = accountLinks.FindAll(delegate(AccountLink link) { return link.FacebookFriend != null; });
                 this.sessionData.MaxWidth = FacebookService.MaxDimension;
                 this.sessionData.MaxHeight = FacebookService.MaxDimension;
                 this.sessionData.ApiKey = FacebookService.ApiKey;
                 this.sessionData.ApiSecret = FacebookService.ApiSecret;
 
                 this.AddAccount(this.account);
-                foreach (AccountLink accountLink in this.sessionData.AccountLinks)
+                foreach (AccountLink accountLink in accountLinks)
                 {
                     int index = this.persistentData.AccountLinks.FindIndex(delegate(AccountLink link)
                     {

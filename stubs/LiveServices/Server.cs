@@ -5,6 +5,8 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.Globalization;
 using System.IO;
 using System.Net;
@@ -20,6 +22,7 @@ namespace LiveServices
     public class Server : IDisposable
     {
         private static readonly Encoding Latin1 = Encoding.GetEncoding(28591);
+        private const int SmallWidth = 75;
 
         private readonly HttpListener listener = new HttpListener();
         private readonly string prefix;
@@ -388,6 +391,10 @@ namespace LiveServices
 
         private XmlElement CreateAlbum(string uid, Dictionary<string, string> parameters)
         {
+            if (Get(parameters, "name").Length == 0)
+            {
+                throw new FacebookError(100, "Invalid parameter: an album needs a name");
+            }
             string aid;
             do
             {
@@ -429,7 +436,7 @@ namespace LiveServices
             AddField(photo.Element, "owner", uid);
             AddField(photo.Element, "src", this.prefix + "photo/" + pid + ".jpg");
             AddField(photo.Element, "src_big", this.prefix + "photo/" + pid + ".jpg");
-            AddField(photo.Element, "src_small", this.prefix + "photo/" + pid + ".jpg");
+            AddField(photo.Element, "src_small", this.prefix + "small/" + pid + ".jpg");
             AddField(photo.Element, "link", this.prefix + "photo/" + pid);
             AddField(photo.Element, "caption", Get(parameters, "caption"));
             AddField(photo.Element, "created", Now().ToString(CultureInfo.InvariantCulture));
@@ -626,6 +633,11 @@ namespace LiveServices
                 contentType = "image/jpeg";
                 return file.Bytes;
             }
+            else if (kind == "small" && id.EndsWith(".jpg") && this.photos.TryGetValue(id.Substring(0, id.Length - 4), out file))
+            {
+                contentType = "image/jpeg";
+                return Small(file.Bytes);
+            }
             else if (kind == "photo" && this.photos.TryGetValue(id, out file))
             {
                 PhotoHtml(html, file);
@@ -660,6 +672,20 @@ namespace LiveServices
                 html.Append("Not found");
             }
             return Encoding.UTF8.GetBytes(html.Append("</body></html>").ToString());
+        }
+
+        /// <summary>
+        /// A photo's thumbnail: a copy at most as wide as an album cover, keeping its proportions.
+        /// </summary>
+        private static byte[] Small(byte[] bytes)
+        {
+            using (Image photo = Image.FromStream(new MemoryStream(bytes)))
+            using (Bitmap small = new Bitmap(photo, Math.Min(photo.Width, SmallWidth), Math.Max(1, photo.Height * Math.Min(photo.Width, SmallWidth) / photo.Width)))
+            using (MemoryStream stream = new MemoryStream())
+            {
+                small.Save(stream, ImageFormat.Jpeg);
+                return stream.ToArray();
+            }
         }
 
         private static void PhotoHtml(StringBuilder html, StoredFile photo)

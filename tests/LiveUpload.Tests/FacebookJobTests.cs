@@ -59,6 +59,8 @@ namespace LiveUpload.Tests
         public void ConfigureSignsInNamesANewAlbumLinksTheFriendAndSaves()
         {
             XmlDocument session = Session();
+            // Dana Lind is nobody's friend, so her link stays unconfirmed
+            session.SelectSingleNode("//PeopleRegionSet").InnerXml += "<PersonRegion left='0' top='0' width='0.1' height='0.1'>Dana Lind</PersonRegion>";
             XmlDocument persist = new XmlDocument();
             string albumName = "Trip " + Guid.NewGuid().ToString("N");
             string[] albums = null;
@@ -97,7 +99,7 @@ namespace LiveUpload.Tests
             Assert.Equal("clip", data.ItemSet[1].Title);
             PersistentData saved = new PersistentData(persist);
             Assert.Equal(data.User.Session.Key, Assert.Single(saved.Users).Session.Key);
-            Assert.Equal("200", Assert.Single(saved.AccountLinks).FacebookFriend.UID);
+            Assert.Equal(new[] { "Anna Berg>200", "Dana Lind>" }, saved.AccountLinks.ConvertAll(l => l.PersonTag.Name + ">" + (l.FacebookFriend == null ? "" : l.FacebookFriend.UID)));
         }
 
         [Fact]
