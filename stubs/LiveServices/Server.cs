@@ -614,7 +614,7 @@ namespace LiveServices
         #region Pages
 
         /// <summary>
-        /// What was stored at an address the stand-in handed out: a photo's bytes, or a photo,
+        /// What was stored at an address the stand-in handed out: a photo's bytes or its thumbnail, or a photo,
         /// album or video page as plain HTML.
         /// </summary>
         private byte[] Page(string path, string videoId, out int status, out string contentType)
@@ -628,15 +628,10 @@ namespace LiveServices
             XmlElement album;
             StringBuilder html = new StringBuilder("<html><body>");
 
-            if (kind == "photo" && id.EndsWith(".jpg") && this.photos.TryGetValue(id.Substring(0, id.Length - 4), out file))
+            if ((kind == "photo" || kind == "small") && id.EndsWith(".jpg") && this.photos.TryGetValue(id.Substring(0, id.Length - 4), out file))
             {
                 contentType = "image/jpeg";
-                return file.Bytes;
-            }
-            else if (kind == "small" && id.EndsWith(".jpg") && this.photos.TryGetValue(id.Substring(0, id.Length - 4), out file))
-            {
-                contentType = "image/jpeg";
-                return Small(file.Bytes);
+                return kind == "small" ? Small(file.Bytes) : file.Bytes;
             }
             else if (kind == "photo" && this.photos.TryGetValue(id, out file))
             {
@@ -680,11 +675,14 @@ namespace LiveServices
         private static byte[] Small(byte[] bytes)
         {
             using (Image photo = Image.FromStream(new MemoryStream(bytes)))
-            using (Bitmap small = new Bitmap(photo, Math.Min(photo.Width, SmallWidth), Math.Max(1, photo.Height * Math.Min(photo.Width, SmallWidth) / photo.Width)))
-            using (MemoryStream stream = new MemoryStream())
             {
-                small.Save(stream, ImageFormat.Jpeg);
-                return stream.ToArray();
+                int width = Math.Min(photo.Width, SmallWidth);
+                using (Bitmap small = new Bitmap(photo, width, Math.Max(1, photo.Height * width / photo.Width)))
+                using (MemoryStream stream = new MemoryStream())
+                {
+                    small.Save(stream, ImageFormat.Jpeg);
+                    return stream.ToArray();
+                }
             }
         }
 
