@@ -118,7 +118,7 @@ namespace LiveUpload.Facebook {
             // against the list as a fallback; a blank box skips the search.
             Friend friend = facebookFriendsComboBox.SelectedItem as Friend;
 
-            if ( friend == null && facebookFriendsComboBox.Text != "" ) {
+            if ( ( friend == null || friend.Name != facebookFriendsComboBox.Text ) && facebookFriendsComboBox.Text != "" ) {
                 int friendIndex = facebookFriends.FindIndex( delegate( Friend f ) {
                     return facebookFriendsComboBox.Text == f.Name;
                 } );
@@ -177,8 +177,11 @@ namespace LiveUpload.Facebook {
         private void childControl_Click(object sender, EventArgs e) {
             // Any click to this button's children causes this button to Be Clicked
             OnClick( e );
-            // Child clicks would not otherwise check this radio button.
-            Select();   // Select onClick behaviour
+            // Child clicks would not otherwise check this radio button; it takes focus unless
+            // checking it gave focus to the friends box.
+            if ( !ContainsFocus ) {
+                Select();   // Select onClick behaviour
+            }
         }
 
         private void childControl_MouseEnter( object sender, EventArgs e ) {

@@ -302,9 +302,13 @@ namespace LiveUpload.Facebook
 
         private void childControl_Click(object sender, EventArgs e)
         {
-            // Clicking anywhere in the row behaves like clicking the radio button and takes focus.
+            // Clicking anywhere in the row behaves like clicking the radio button, which takes
+            // focus unless OnClick gave it to the new album's name or its visibility list has it.
             OnClick(e);
-            this.Select();
+            if (!this.ContainsFocus)
+            {
+                this.Select();
+            }
         }
 
         private void childControl_DoubleClick(object sender, EventArgs e)
@@ -347,8 +351,8 @@ namespace LiveUpload.Facebook
                 // The cover takes the loaded image's height, and the row grows to fit the taller
                 // of cover and text, with the border moved to the new bottom.
                 facebookAlbumCoverPicture.Height = facebookAlbumCoverPicture.Image.Height;
-                this.Height = Math.Max(facebookAlbumSize.Bottom + PADDING, facebookAlbumCoverPicture.Bottom + PADDING);
                 LayoutAlbumInformation();
+                this.Height = Math.Max(facebookAlbumSize.Bottom + PADDING, facebookAlbumCoverPicture.Bottom + PADDING);
                 facebookAlbumBorderBottom.Top = this.Height - facebookAlbumBorderBottom.Height;
             }
         }

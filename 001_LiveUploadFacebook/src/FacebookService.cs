@@ -682,12 +682,12 @@ namespace LiveUpload.Facebook {
 
             elements = xmlResponse.DocumentElement.GetElementsByTagName("size");
             string sizeInBytes = elements.Count > 0 ? elements[0].InnerText : "0";
-            double maxSizeInMegaBytes = 0;
-            // The byte count from the response goes in as is; no conversion to megabytes takes
-            // place before it is passed on.
-            Double.TryParse(sizeInBytes, NumberStyles.Integer, CultureInfo.InvariantCulture, out maxSizeInMegaBytes);
+            double maxSizeInBytes = 0;
+            // The byte count from the response goes in as is: VideoUploadLimits takes bytes, and
+            // its Size is compared with each video's FileSize in bytes.
+            Double.TryParse(sizeInBytes, NumberStyles.Integer, CultureInfo.InvariantCulture, out maxSizeInBytes);
 
-            return new VideoUploadLimits(maxLengthInSeconds, maxSizeInMegaBytes);
+            return new VideoUploadLimits(maxLengthInSeconds, maxSizeInBytes);
         }
     }
 }

@@ -553,8 +553,9 @@ namespace LiveUpload.Facebook
 		private void facebookFriendComboBox_TextChanged(object sender, EventArgs e)
 		{
 			Friend selectedFriend = this.facebookFriendsComboBox.SelectedItem as Friend;
-			// Empty text skips the name lookup and falls through to the unconfirmed state.
-			if (selectedFriend == null && this.facebookFriendsComboBox.Text != "")
+			// A selection the text no longer names is looked up by name too; empty text skips the
+			// lookup and falls through to the unconfirmed state.
+			if ((selectedFriend == null || selectedFriend.Name != this.facebookFriendsComboBox.Text) && this.facebookFriendsComboBox.Text != "")
 			{
 				// Try to find the friend
 				int index = facebookFriends.FindIndex(friend => this.facebookFriendsComboBox.Text == friend.Name);

@@ -153,7 +153,7 @@ namespace LiveUpload.Facebook
             }
 
             // Current persist
-            userList = this.persistXml.SelectNodes("Preferences/Users/User");
+            userList = this.persistXml.SelectNodes("Preferences/Users/user");
             foreach (XmlNode node in userList)
             {
                 XmlElement user = node as XmlElement;
@@ -182,8 +182,7 @@ namespace LiveUpload.Facebook
 
             List<Account> users = new List<Account>();
 
-            // Reads lower-case "user" children, while GetSavedUsers looks for
-            // "Preferences/Users/User". The name used depends on what SerializeAccount emits.
+            // Reads lower-case "user" children, the name SerializeAccount emits.
             XmlNodeList userList = usersElement.SelectNodes("user");
             foreach (XmlElement userElement in userList)
             {

@@ -319,13 +319,12 @@ namespace LiveUpload.Facebook
 
         private void SetMaxWidth(int maxWidth)
         {
-            // Unlike the ApiKey setter, this requires MaxWidth to exist already and throws
-            // otherwise. It holds when the value was read from the document, but not when the
-            // constructor defaulted it to 0.
-            XmlElement element = this.GetXmlElement("MaxWidth", this.publishParametersNode);
+            // Like the ApiKey setter, this adds the element when the document has none.
+            XmlElement element = this.sessionXml.CreateElement("MaxWidth");
             // ToString() here uses the current culture, while reading uses InvariantCulture. Both
             // give the same text for plain integers.
             element.InnerText = maxWidth.ToString();
+            this.SetXmlElement(element, this.publishParametersNode);
         }
 
         private bool MaxHeightExists()
@@ -343,8 +342,9 @@ namespace LiveUpload.Facebook
 
         private void SetMaxHeight(int maxHeight)
         {
-            XmlElement element = this.GetXmlElement("MaxHeight", this.publishParametersNode);
+            XmlElement element = this.sessionXml.CreateElement("MaxHeight");
             element.InnerText = maxHeight.ToString();
+            this.SetXmlElement(element, this.publishParametersNode);
         }
 
         private bool ApiKeyExists()
@@ -472,9 +472,7 @@ namespace LiveUpload.Facebook
                 int.TryParse(this.GetXmlElement("OriginalWidth", itemElement).InnerText, NumberStyles.Integer, CultureInfo.InvariantCulture, out originalWidth);
                 int.TryParse(this.GetXmlElement("OriginalHeight", itemElement).InnerText, NumberStyles.Integer, CultureInfo.InvariantCulture, out originalHeight);
                 int.TryParse(this.GetXmlElement("LengthMS", itemElement).InnerText, NumberStyles.Integer, CultureInfo.InvariantCulture, out lengthMS);
-                // With NumberStyles.Integer, a FileSize containing a decimal point fails to parse
-                // and becomes 0.
-                double.TryParse(this.GetXmlElement("FileSize", itemElement).InnerText, NumberStyles.Integer, CultureInfo.InvariantCulture, out fileSize);
+                double.TryParse(this.GetXmlElement("FileSize", itemElement).InnerText, NumberStyles.Float, CultureInfo.InvariantCulture, out fileSize);
 
                 // Keywords
                 List<string> keywordSet = new List<string>();
@@ -562,7 +560,8 @@ namespace LiveUpload.Facebook
                 throw new ArgumentNullException("itemSet");
             }
 
-            XmlElement wlItemSetElement = this.GetXmlElement("ItemSet", this.sessionXml.DocumentElement);
+            // A document with no ItemSet was read as an empty list, so there is nothing to write.
+            XmlElement wlItemSetElement = this.sessionXml.DocumentElement.SelectSingleNode("ItemSet") as XmlElement;
             foreach (Item item in itemSet)
             {
                 // The id is placed inside single quotes in the XPath, so an id containing an

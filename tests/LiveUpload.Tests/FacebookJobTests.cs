@@ -64,6 +64,7 @@ namespace LiveUpload.Tests
             XmlDocument persist = new XmlDocument();
             string albumName = "Trip " + Guid.NewGuid().ToString("N");
             string[] albums = null;
+            bool nameFocused = false;
             bool result;
             using (Dialogs dialogs = new Dialogs(typeof(ConfigurationSettings), delegate(Form form)
             {
@@ -76,7 +77,11 @@ namespace LiveUpload.Tests
                 {
                     FacebookAlbumRadioButton[] choices = Dialogs.Find<FlowLayoutPanel>(form, "publishContentPanel").Controls.OfType<FacebookAlbumRadioButton>().ToArray();
                     albums = choices.Select(c => c.Album.Name).ToArray();
-                    Dialogs.Find<TextBox>(choices[0], "facebookAlbumNameTextBox").Text = albumName;
+                    TextBox name = Dialogs.Find<TextBox>(choices[0], "facebookAlbumNameTextBox");
+                    name.Text = albumName;
+                    // picking who can see the new album keeps focus in the row
+                    Dialogs.Find<ComboBox>(choices[0], "facebookAlbumVisibilityComboBox").SelectedIndex = 1;
+                    nameFocused = name.Focused;
                     Dialogs.Click(Dialogs.Find<Button>(form, "publishButton"));
                 }
             }))
@@ -87,6 +92,7 @@ namespace LiveUpload.Tests
             }
 
             Assert.True(result);
+            Assert.True(nameFocused);
             Assert.Equal("Summer", albums[1]);
             Assert.DoesNotContain("Profile Pictures", albums);
             SessionData data = new SessionData(session);

@@ -132,6 +132,15 @@ namespace LiveUpload.Tests
             Assert.Equal(new object[] { 720, "api", "http://photo" }, new object[] { read.MaxWidth, read.ApiKey, read.ItemSet[0].Link });
             LogItem log = Assert.Single(read.Log);
             Assert.Equal(new object[] { false, "a.jpg - Failure: <no>" }, new object[] { log.Successful, log.Message });
+
+            // a session with no MaxWidth, MaxHeight or ItemSet saves too
+            XmlDocument bare = new XmlDocument();
+            bare.LoadXml("<Session><PublishParameters /></Session>");
+            SessionData empty = new SessionData(bare);
+            empty.User = NewAccount();
+            empty.MaxHeight = 720;
+            empty.Save();
+            Assert.Equal(720, new SessionData(bare).MaxHeight);
         }
 
         [Fact]
@@ -150,6 +159,10 @@ namespace LiveUpload.Tests
             AssertAccount(Assert.Single(read.Users));
             AccountLink link = Assert.Single(read.AccountLinks);
             Assert.Equal(new[] { "Anna Berg", "200" }, new[] { link.PersonTag.Name, link.FacebookFriend.UID });
+
+            // settings kept before account links were keep their users
+            xml.DocumentElement.RemoveChild(xml.SelectSingleNode("Preferences/AccountLinks"));
+            AssertAccount(Assert.Single(new PersistentData(xml).Users));
         }
     }
 }
