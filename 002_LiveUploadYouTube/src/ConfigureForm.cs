@@ -339,7 +339,7 @@ namespace LiveUpload.YouTube
             // user first
             Account[] users = persistData.Users.ToArray();
             // The stored list is emptied here and refilled by the validation workers, so only
-            // accounts whose token still checks out end up back in it.
+            // accounts whose token the service does not refuse end up back in it.
             persistData.Users.Clear();
             // Set before any worker starts. Each completion counts down, and the last one to
             // finish runs PostInitializePublishPanel.

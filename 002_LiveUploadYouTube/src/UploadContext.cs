@@ -87,8 +87,8 @@ namespace LiveUpload.YouTube
             {
                 // The data part is read sequentially, so DataStream must start at its beginning
                 // and must not be read elsewhere during the upload.
-                int bytesRemaining = (int)(header.LongLength + dataStream.Length - currentPosition);
-                int bytesToWrite = Math.Min(chunkSize, bytesRemaining);
+                long bytesRemaining = header.LongLength + dataStream.Length - currentPosition;
+                int bytesToWrite = (int)Math.Min(chunkSize, bytesRemaining);
                 byte[] data = new byte[bytesToWrite];
                 int offset = 0;
                 int numBytesToRead = bytesToWrite;

@@ -102,8 +102,8 @@ namespace LiveUpload.YouTube {
     }
 
     /// <summary>
-    /// Expects one key=value pair per line. A value containing '=' splits into more than two parts
-    /// and throws, and a repeated key makes Dictionary.Add throw ArgumentException.
+    /// Expects one key=value pair per line; the value runs from the first '=' to the line's end.
+    /// A line with no '=' throws, and a repeated key makes Dictionary.Add throw ArgumentException.
     /// </summary>
     private Dictionary<string, string> ParseAuthenticationResponse(string response) {
       if (response == null) { throw new ArgumentNullException("response"); }
@@ -112,7 +112,7 @@ namespace LiveUpload.YouTube {
       Dictionary<string, string> entries = new Dictionary<string, string>();
 
       foreach (string line in lines) {
-        string[] entry = line.Split(new char[] { '=' });
+        string[] entry = line.Split(new char[] { '=' }, 2);
         if (entry.Length != 2) {
           throw new YouTubeApiException(Properties.Resources.YouTubeResponseError);
         }
@@ -140,8 +140,8 @@ namespace LiveUpload.YouTube {
     }
 
     /// <summary>
-    /// A token counts as valid only on a 200 reply. Any other status, or a failure that gives no
-    /// response, returns false.
+    /// A token counts as invalid only when the service answers with a status other than 200. A
+    /// failure that gives no response says nothing of the token, so it returns true.
     /// </summary>
     internal static bool UserTokenIsValid(Account user) {
       if (user == null) { throw new ArgumentNullException("user"); }
@@ -164,7 +164,7 @@ namespace LiveUpload.YouTube {
         }
       }
 
-      return false;
+      return webResponse == null;
     }
 
     internal static List<Category> GetCategories() {

@@ -43,8 +43,8 @@ namespace LiveUpload.YouTube {
             );
             UploadContext context = null;
             int prevCompletedSize = 0;
-            // Used in the failure log if PrepareUpload throws before the exact size is known. This
-            // value is in kilobytes, while the later ones are in megabytes.
+            // Used in the failure log if PrepareUpload throws before the exact size is known.
+            // FileSize is in kilobytes, so this is whole megabytes, as the later values are.
             int totalSize = itemToUpload.FileSize / 1024;
             string logMessage;
 

@@ -152,6 +152,20 @@ namespace LiveUpload.Tests
 
             Assert.Equal(new long[] { 100, 500, 900, 1100, 1150 }, steps);
             Assert.Equal(new[] { 8, 43, 78, 95, 100 }, percents);
+
+            // a video over 2 GB is sent in chunks too
+            using (FileStream video = new FileStream(Path.GetTempFileName(), FileMode.Create, FileAccess.ReadWrite, FileShare.None, 4096, FileOptions.DeleteOnClose))
+            {
+                video.SetLength(3L << 30);
+                context = new UploadContext("http://127.0.0.1/upload");
+                context.Header = new byte[0];
+                context.DataStream = video;
+                context.Footer = new byte[0];
+                context.RequestStream = Stream.Null;
+                context.ChunkSize = 400;
+                Assert.True(context.UploadChunk());
+                Assert.Equal(400, context.CurrentPosition);
+            }
         }
     }
 }
