@@ -169,8 +169,6 @@ namespace LiveUpload.Facebook
         /// </summary>
         private static bool PublishPhoto(Stream stream, IPublishProgressCallback callback, SessionData sessionData, Item item)
         {
-            Photo photo = null;
-
             try
             {
                 UploadContext uploadContext = FacebookService.PrepareUpload(sessionData.User, sessionData.Album.Id, stream, item);
@@ -191,7 +189,7 @@ namespace LiveUpload.Facebook
 
                 // The uploaded photo is fetched here because tagging needs its id and creation
                 // timestamp.
-                photo = FacebookService.GetUploadedPhoto(uploadContext);
+                Photo photo = FacebookService.GetUploadedPhoto(uploadContext);
 
                 List<PhotoTag> photoTags = new List<PhotoTag>();
                 foreach (PersonTag personTag in item.PersonTagSet)
@@ -244,8 +242,6 @@ namespace LiveUpload.Facebook
         /// </summary>
         private bool PublishVideo(Stream stream, IPublishProgressCallback callback, SessionData sessionData, Item item)
         {
-            Video video = null;
-
             try
             {
                 // Videos go to the user's profile rather than an album, so an empty album id is
@@ -261,7 +257,7 @@ namespace LiveUpload.Facebook
                     }
                 }
 
-                video = FacebookService.GetUploadedVideo(uploadContext);
+                Video video = FacebookService.GetUploadedVideo(uploadContext);
 
                 if (!String.IsNullOrEmpty(video.Link))
                 {

@@ -116,7 +116,7 @@ namespace LiveUpload.Facebook {
 
                 return xmlResponse;
             }
-            throw new FacebookException(LiveUpload.Facebook.Properties.Resources.FacebookResponseError);
+            throw new FacebookException(Resources.FacebookResponseError);
         }
 
         /// <summary>
@@ -223,12 +223,12 @@ namespace LiveUpload.Facebook {
                     Trace.Indent();
                     Trace.WriteLine(xmlex);
                     Trace.Unindent();
-                    throw new FacebookException(LiveUpload.Facebook.Properties.Resources.FacebookGenericError);
+                    throw new FacebookException(Resources.FacebookGenericError);
                 }
 
                 return xmlResponse;
             }
-            throw new FacebookException(LiveUpload.Facebook.Properties.Resources.FacebookResponseError);
+            throw new FacebookException(Resources.FacebookResponseError);
         }
 
         private static string GetQueryFromParameters(SortedDictionary<string, string> parameters, string secretKey) {
@@ -270,8 +270,7 @@ namespace LiveUpload.Facebook {
             using (MD5 md5 = MD5.Create()) {
                 byte[] hash = md5.ComputeHash(Encoding.UTF8.GetBytes(paramBuilder.ToString()));
                 StringBuilder hashBuilder = new StringBuilder();
-                int i;
-                for (i = 0; i < hash.Length; i++) {
+                for (int i = 0; i < hash.Length; i++) {
                     // Lower-case hex, two digits per byte, giving a 32-character string.
                     hashBuilder.Append(hash[i].ToString("x2", CultureInfo.InvariantCulture));
                 }
@@ -356,11 +355,11 @@ namespace LiveUpload.Facebook {
             user.Permissions = GetPermissions(user);
             user.VideoUploadLimits = GetVideoUploadLimits(user);
             //Find user's network
-            XmlNodeList affilations = xmlResponse.DocumentElement.GetElementsByTagName("affiliation");
-            if (affilations.Count > 0) {
+            XmlNodeList affiliations = xmlResponse.DocumentElement.GetElementsByTagName("affiliation");
+            if (affiliations.Count > 0) {
                 // Only the first affiliation is used; if it has several name children the last one
                 // wins.
-                foreach (XmlNode networkNode in affilations[0].ChildNodes) {
+                foreach (XmlNode networkNode in affiliations[0].ChildNodes) {
                     if (networkNode.Name == "name") {
                         user.Network = networkNode.InnerText;
                     }
@@ -382,9 +381,8 @@ namespace LiveUpload.Facebook {
 
             List<Album> albums = new List<Album>();
             XmlNodeList elements = xmlResponse.DocumentElement.GetElementsByTagName("album");
-            Album album;
             foreach (XmlElement xmlAlbum in elements) {
-                album = FacebookParser.DeserializeAlbum(xmlAlbum);
+                Album album = FacebookParser.DeserializeAlbum(xmlAlbum);
                 if (!IsProfilePicturesAlbum(user, album)) {
                     albums.Add(album);
                 }
@@ -392,17 +390,17 @@ namespace LiveUpload.Facebook {
 
             // Only albums whose cover id is set and not "0" get a cover photo fetched, all in one
             // call.
-            List<Album> domesticAlbums = albums.FindAll(delegate(Album matchingAlbum) {
+            List<Album> albumsWithCovers = albums.FindAll(delegate(Album matchingAlbum) {
                 return (!string.IsNullOrEmpty(matchingAlbum.CoverPhotoId) 
                     && matchingAlbum.CoverPhotoId != "0");
             });
-            if (domesticAlbums.Count > 0) {
-                List<Photo> coverPhotos = GetCoverPhotos(user, domesticAlbums);
+            if (albumsWithCovers.Count > 0) {
+                List<Photo> coverPhotos = GetCoverPhotos(user, albumsWithCovers);
                 foreach (Photo coverPhoto in coverPhotos) {
                     // Find returns null if no album has that cover id, and the next line would
                     // then throw; two albums sharing a cover only update the first.
-                    Album album_ = albums.Find(delegate(Album matchingAlbum) { return matchingAlbum.CoverPhotoId == coverPhoto.Id; });
-                    album_.CoverPhoto = coverPhoto;
+                    Album album = albums.Find(delegate(Album matchingAlbum) { return matchingAlbum.CoverPhotoId == coverPhoto.Id; });
+                    album.CoverPhoto = coverPhoto;
                 }
             }
 

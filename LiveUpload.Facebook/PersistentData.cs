@@ -213,24 +213,24 @@ namespace LiveUpload.Facebook
 
         private bool AccountLinksExists()
         {
-            // Old settings don't have personTags
-            XmlNode personTagsNode = this.preferencesNode.SelectSingleNode("AccountLinks");
-            return (personTagsNode != null);
+            // Old settings don't have account links
+            XmlNode accountLinksNode = this.preferencesNode.SelectSingleNode("AccountLinks");
+            return (accountLinksNode != null);
         }
 
         private List<AccountLink> GetAccountLinks()
         {
             XmlElement element = this.GetXmlElement("AccountLinks", this.preferencesNode);
 
-            List<AccountLink> personTagKeyList = new List<AccountLink>();
-            XmlNodeList personTagNodes = element.SelectNodes("account_link");
-            foreach (XmlElement personTagElement in personTagNodes)
+            List<AccountLink> accountLinks = new List<AccountLink>();
+            XmlNodeList accountLinkNodes = element.SelectNodes("account_link");
+            foreach (XmlElement accountLinkElement in accountLinkNodes)
             {
-                AccountLink accountLink = FacebookParser.DeserializeAccountLink(personTagElement);
-                personTagKeyList.Add(accountLink);
+                AccountLink accountLink = FacebookParser.DeserializeAccountLink(accountLinkElement);
+                accountLinks.Add(accountLink);
             }
 
-            return personTagKeyList;
+            return accountLinks;
         }
 
         private void SetAccountLinks(List<AccountLink> accountLinks)
@@ -240,12 +240,12 @@ namespace LiveUpload.Facebook
                 throw new ArgumentNullException("account_links");
             }
 
-            XmlElement personTagsElement = this.GetXmlElement("AccountLinks", this.preferencesNode);
-            personTagsElement.RemoveAll();
+            XmlElement accountLinksElement = this.GetXmlElement("AccountLinks", this.preferencesNode);
+            accountLinksElement.RemoveAll();
 
             foreach (AccountLink accountLink in accountLinks)
             {
-                personTagsElement.AppendChild(FacebookParser.SerializeAccountLink(accountLink, this.persistXml));
+                accountLinksElement.AppendChild(FacebookParser.SerializeAccountLink(accountLink, this.persistXml));
             }
         }
         #endregion
@@ -296,7 +296,7 @@ namespace LiveUpload.Facebook
                 users.AppendChild(savedUser);
             }
 
-            // Person Tags
+            // Account links
             {
                 XmlElement accountLinks = this.persistXml.CreateElement("AccountLinks");
                 preferences.AppendChild(accountLinks);

@@ -690,15 +690,15 @@ namespace LiveUpload.Facebook
         {
             XmlElement element = this.GetXmlElement("AccountLinks", this.sessionXml.DocumentElement);
 
-            List<AccountLink> personTagKeyList = new List<AccountLink>();
-            XmlNodeList personTagNodes = element.SelectNodes("account_link");
-            foreach (XmlElement personTagElement in personTagNodes)
+            List<AccountLink> accountLinks = new List<AccountLink>();
+            XmlNodeList accountLinkNodes = element.SelectNodes("account_link");
+            foreach (XmlElement accountLinkElement in accountLinkNodes)
             {
-                AccountLink accountLink = FacebookParser.DeserializeAccountLink(personTagElement);
-                personTagKeyList.Add(accountLink);
+                AccountLink accountLink = FacebookParser.DeserializeAccountLink(accountLinkElement);
+                accountLinks.Add(accountLink);
             }
 
-            return personTagKeyList;
+            return accountLinks;
         }
 
         private void SetAccountLinks(List<AccountLink> accountLinks)
