@@ -29,7 +29,7 @@ namespace LiveUpload.YouTube
         {
             // Any unhandled exception on the UI thread is treated as fatal and closes the dialog
             // with Cancel.
-            Application.ThreadException += this.ConfigurationSettings_ThreadException;
+            Application.ThreadException += this.ConfigureForm_ThreadException;
             this.sessionData = sessionData;
             this.persistData = persistData;
             this.publishPanelInitialized = false;
@@ -68,7 +68,7 @@ namespace LiveUpload.YouTube
 
         #region Error handling
 
-        private void ConfigurationSettings_ThreadException(object sender, ThreadExceptionEventArgs e)
+        private void ConfigureForm_ThreadException(object sender, ThreadExceptionEventArgs e)
         {
             this.ShowError(string.Format(Resources.UnexpectedError, e.Exception.Message), true);
         }
@@ -355,10 +355,10 @@ namespace LiveUpload.YouTube
             }
 
             // get video categories
-            BackgroundWorker cWorker = new BackgroundWorker();
-            cWorker.DoWork += this.categoriesWorker_DoWork;
-            cWorker.RunWorkerCompleted += this.categoriesWorker_RunWorkerCompleted;
-            cWorker.RunWorkerAsync();
+            BackgroundWorker categoriesWorker = new BackgroundWorker();
+            categoriesWorker.DoWork += this.categoriesWorker_DoWork;
+            categoriesWorker.RunWorkerCompleted += this.categoriesWorker_RunWorkerCompleted;
+            categoriesWorker.RunWorkerAsync();
         }
 
         private void PostInitializePublishPanel()
@@ -695,27 +695,27 @@ namespace LiveUpload.YouTube
         /// </summary>
         private void WriteRequired_Leave(object sender, EventArgs e)
         {
-            TextBox parent = (TextBox)sender;
-            if (parent.Text.Trim() == string.Empty)
+            TextBox textBox = (TextBox)sender;
+            if (textBox.Text.Trim() == string.Empty)
             {
-                parent.ForeColor = Color.Gray;
-                parent.Font = new Font("Tahoma", 8.25F, FontStyle.Italic);
-                parent.Text = Resources.RequiredString;
-                parent.Refresh();
+                textBox.ForeColor = Color.Gray;
+                textBox.Font = new Font("Tahoma", 8.25F, FontStyle.Italic);
+                textBox.Text = Resources.RequiredString;
+                textBox.Refresh();
             }
         }
 
         private void RemoveRequired_Enter(object sender, EventArgs e)
         {
-            TextBox parent = (TextBox)sender;
+            TextBox textBox = (TextBox)sender;
             // Clears the box only when it is showing the placeholder, so text the user typed is
             // never wiped on re-entry.
-            if (parent.ForeColor == Color.Gray)
+            if (textBox.ForeColor == Color.Gray)
             {
-                parent.ForeColor = Color.Black;
-                parent.Font = new Font("Tahoma", 8.25F, FontStyle.Regular);
-                parent.Text = string.Empty;
-                parent.Refresh();
+                textBox.ForeColor = Color.Black;
+                textBox.Font = new Font("Tahoma", 8.25F, FontStyle.Regular);
+                textBox.Text = string.Empty;
+                textBox.Refresh();
             }
         }
         #endregion
@@ -754,9 +754,9 @@ namespace LiveUpload.YouTube
 
             // Empty entries are removed, so repeated spaces give no blank keywords. For example,
             // "cat  dog" becomes ["cat", "dog"].
-            string[] kw = YouTubeApi.SanitizeKeywords(this.publishVideoKeywordsTextBox.Text).Split(
+            string[] keywords = YouTubeApi.SanitizeKeywords(this.publishVideoKeywordsTextBox.Text).Split(
                 new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
-            sessionData.ItemSet[0].KeywordSet = new List<string>(kw);
+            sessionData.ItemSet[0].KeywordSet = new List<string>(keywords);
             sessionData.ItemSet[0].Category = selectedCategory.Term;
 
             bool isPublic =
@@ -806,19 +806,19 @@ namespace LiveUpload.YouTube
         private void privacyYouTubeTerms_LinkClicked(object sender,
             LinkLabelLinkClickedEventArgs e)
         {
-            System.Diagnostics.Process.Start("http://youtube.com/t/terms");
+            Process.Start("http://youtube.com/t/terms");
         }
 
         private void privacyYouTubePrivacy_LinkClicked(object sender,
             LinkLabelLinkClickedEventArgs e)
         {
-            System.Diagnostics.Process.Start("http://www.youtube.com/t/privacy");
+            Process.Start("http://www.youtube.com/t/privacy");
         }
 
         private void privacyYouTubeGuidelines_LinkClicked(object sender,
             LinkLabelLinkClickedEventArgs e)
         {
-            System.Diagnostics.Process.Start(
+            Process.Start(
                 "http://www.youtube.com/t/community_guidelines");
             
         }

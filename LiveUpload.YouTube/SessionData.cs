@@ -360,7 +360,7 @@ namespace LiveUpload.YouTube
                 throw new ArgumentNullException("itemSet");
             }
 
-            // Requires an existing ItemSet element, and line 342 requires a matching Item per id,
+            // Requires an existing ItemSet element and, in the loop below, a matching Item per id,
             // so an item that is not in the document throws ArgumentException.
             XmlElement itemSetNode = GetXmlElement("ItemSet", sessionXml.DocumentElement);
 
@@ -393,9 +393,9 @@ namespace LiveUpload.YouTube
                 categoryElement.InnerText = item.Category;
                 SetXmlElement(categoryElement, itemNode);
 
-                XmlElement UrlElement = sessionXml.CreateElement("Url");
-                UrlElement.InnerText = item.Url;
-                SetXmlElement(UrlElement, itemNode);
+                XmlElement urlElement = sessionXml.CreateElement("Url");
+                urlElement.InnerText = item.Url;
+                SetXmlElement(urlElement, itemNode);
             }
         }
 
