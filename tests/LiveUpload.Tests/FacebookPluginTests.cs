@@ -9,11 +9,11 @@ using Xunit;
 namespace LiveUpload.Tests
 {
     /// <summary>
-    /// The Facebook plug-in's jobs, run against the web-service stand-in.
+    /// The Facebook plug-in as the host calls it, run against the web-service stand-in.
     /// </summary>
-    public class FacebookJobTests
+    public class FacebookPluginTests
     {
-        public FacebookJobTests()
+        public FacebookPluginTests()
         {
             Services.Start();
         }

@@ -9,11 +9,11 @@ using Xunit;
 namespace LiveUpload.Tests
 {
     /// <summary>
-    /// The YouTube plug-in's jobs, run against the web-service stand-in.
+    /// The YouTube plug-in as the host calls it, run against the web-service stand-in.
     /// </summary>
-    public class YouTubeJobTests
+    public class YouTubePluginTests
     {
-        public YouTubeJobTests()
+        public YouTubePluginTests()
         {
             Services.Start();
         }
